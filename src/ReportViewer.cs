@@ -1,0 +1,19 @@
+using System;
+using System.Windows.Forms;
+using Microsoft.Reporting.WinForms;
+
+using System.Data.SqlClient;
+namespace Assembly
+{
+    /// <summary>
+    /// Forms that can refresh their contents in place.
+    /// </summary>
+    internal interface IReloadableForm
+    {
+        void Reload();
+        
+    }
+
+    public delegate void SliderEventHandler(object sender, EventArgs e);
+
+}
