@@ -1,0 +1,11 @@
+using System.Windows.Forms;
+
+namespace Assembly
+{
+    public class DefaultPricesForm : Form
+    {
+        public void DoInsert()
+        {
+        }
+    }
+}

@@ -1,0 +1,8 @@
+using System.Windows.Forms;
+
+namespace Assembly
+{
+    public class SuppliersForm : Form
+    {
+    }
+}

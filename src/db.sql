@@ -1,0 +1,18 @@
+CREATE TABLE Elements (ID_Element INTEGER PRIMARY KEY, Typ_elementu TEXT, Obudowa TEXT, Nazwa TEXT, Tolerancja NUMERIC, Opak TEXT, VAT NUMERIC);
+CREATE TABLE Tolerations (`Wartość` NUMERIC);
+INSERT INTO Tolerations (`Wartość`) VALUES (1);
+INSERT INTO Tolerations (`Wartość`) VALUES (2);
+INSERT INTO Tolerations (`Wartość`) VALUES (5);
+INSERT INTO Tolerations (`Wartość`) VALUES (10);
+INSERT INTO Tolerations (`Wartość`) VALUES (20);
+CREATE TABLE Magazyn (Id INTEGER PRIMARY KEY, Kod TEXT, Data_utw DATETIME, Data_mod DATETIME, Ilosc NUMERIC, Cena_zakupu_n NUMERIC, Cena_zakupu_b NUMERIC, Cena_sprzedazy_n NUMERIC, Cena_sprzedazy_b NUMERIC, Ilosc_pozostala NUMERIC, Rodzaj TEXT, Numer_dok TEXT, Historia INTEGER, Skorygowany BIT DEFAULT 0);
+CREATE TABLE MDokumenty (ID INTEGER PRIMARY KEY, Numer_dok TEXT, ID_Dostawcy INTEGER);
+CREATE TABLE Tdokumenty (Nazwa TEXT, Indeks INTEGER);
+INSERT INTO Tdokumenty (Nazwa, Indeks) VALUES ('Faktura VAT', 0);
+INSERT INTO Tdokumenty (Nazwa, Indeks) VALUES ('Faktura VAT + odcinek płatności', 0);
+INSERT INTO Tdokumenty (Nazwa, Indeks) VALUES ('Rachunek', 0);
+INSERT INTO Tdokumenty (Nazwa, Indeks) VALUES ('Rachunek + odcinek płatności', 0);
+CREATE TABLE Dostawcy (ID_Dostawcy INTEGER PRIMARY KEY, Nazwa TEXT, Adres TEXT, Telefon TEXT);
+CREATE TABLE Produkty (ID_Produktu INTEGER PRIMARY KEY, Nazwa TEXT);
+CREATE TABLE Sklad (ID_Produktu INTEGER, ID_Element INTEGER, Ilosc NUMERIC);
+CREATE TABLE Ceny (ID_Element INTEGER, Cena_n NUMERIC);
