@@ -459,8 +459,8 @@ namespace Assembly
         }
 
         /// <summary>
-        /// Corrects one document line. The old rows are marked Skorygowany so that costing and
-        /// availability ignore them. Each issue row's quantity goes back to its source lot, or to a
+        /// Corrects one document line. Its uncorrected rows are marked Skorygowany so that costing,
+        /// availability and later corrections ignore them. Each issue row's quantity goes back to its source lot, or to a
         /// new AddToStoreLeft lot when it had none. The line is then posted again with the new
         /// values. Receipt rows are corrected only while nothing has been issued from them
         /// (remaining equals Ilosc).
@@ -472,7 +472,7 @@ namespace Assembly
             string typ = "";
 
             DataTable table= thisdb.Query("select Id,Ilosc,Ilosc_pozostala,Rodzaj,Historia from Magazyn where Kod='" + MakeDbText(code) + "'" +
-                " AND Numer_dok='" + MakeDbText(doc_number) + "'",t).Tables[0];
+                " AND Numer_dok='" + MakeDbText(doc_number) + "' AND Skorygowany=" + false,t).Tables[0];
             foreach (DataRow dr in table.Rows)
             {
                 {
@@ -654,7 +654,7 @@ namespace Assembly
         }
 
         /// <summary>
-        /// Average net cost of taking the quantity from lots in StoreMode order. A quantity of 0
+        /// Average net cost of taking the quantity from uncorrected lots in StoreMode order. A quantity of 0
         /// returns 0 before any division. If stock runs short, the whole requested quantity is
         /// still the divisor: 2 available at 10 for a request of 4 gives 20/4 = 5.
         /// </summary>
@@ -674,7 +674,7 @@ namespace Assembly
                 case "AVGDESC": order = " ORDER BY Data_utw DESC"; break;
             }
 
-            string addquery = "select * from Magazyn where Kod='" + MakeDbText(code) + "'" + order;
+            string addquery = "select * from Magazyn where Kod='" + MakeDbText(code) + "' AND Skorygowany=" + false + order;
             DataTable mag_table = thisdb.Query(addquery, t).Tables[0];
             foreach (DataRow dr in mag_table.Rows)
             {
