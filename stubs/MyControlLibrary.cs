@@ -1,5 +1,6 @@
 // Stand-in for the third-party MyControlLibrary tab control, which is not to be had here: a
 // TabControl that draws its own headers, each with a close mark; a click on the mark raises OnClose.
+// While disabled it raises no SelectedIndexChanged.
 using System;
 using System.Drawing;
 using System.Windows.Forms;
@@ -45,6 +46,15 @@ namespace MyControlLibrary
         {
             Rectangle r = GetTabRect(index);
             return new Rectangle(r.Right - 16, r.Top + (r.Height - 10) / 2, 10, 10);
+        }
+
+        /// <summary>
+        /// A disabled control keeps its selection changes to itself: the owner disables it while
+        /// it adds and selects a page whose pairing is not yet complete.
+        /// </summary>
+        protected override void OnSelectedIndexChanged(EventArgs e)
+        {
+            if (Enabled) base.OnSelectedIndexChanged(e);
         }
 
         protected override void OnDrawItem(DrawItemEventArgs e)
