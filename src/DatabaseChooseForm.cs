@@ -10,7 +10,7 @@ namespace Assembly
     /// </summary>
     public class DatabaseChooseForm : Form
     {
-        private ListBox lista = new ListBox();
+        internal ListBox lista = new ListBox();
         private Button ok = new Button();
         private Button anuluj = new Button();
 

@@ -12,10 +12,10 @@ namespace Assembly
     /// </summary>
     public class DatabaseOptionsForm : Form
     {
-        private ListBox lista = new ListBox();
-        private TextBox nazwa = new TextBox();
-        private Button nowa = new Button();
-        private Button usun = new Button();
+        internal ListBox lista = new ListBox();
+        internal TextBox nazwa = new TextBox();
+        internal Button nowa = new Button();
+        internal Button usun = new Button();
         private Button zamknij = new Button();
 
         public DatabaseOptionsForm()

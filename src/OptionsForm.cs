@@ -11,7 +11,7 @@ namespace Assembly
     {
         private static readonly string[] modes = { "ASC", "DESC", "AVGASC", "AVGDESC" };
 
-        private ComboBox tryb = new ComboBox();
+        internal ComboBox tryb = new ComboBox();
         private Button ok = new Button();
         private Button anuluj = new Button();
 
