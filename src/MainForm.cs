@@ -626,7 +626,7 @@ namespace Assembly
         {
             try
             {
-                System.Diagnostics.Process.Start(Program.VersionLink);
+                Program.Open(Program.VersionLink);
             }
             catch (Exception) { }
         }
@@ -635,7 +635,7 @@ namespace Assembly
         {
             try
             {
-                System.Diagnostics.Process.Start(Program.VersionLink);
+                Program.Open(Program.VersionLink);
             }
             catch (Exception) { }
         }
@@ -644,7 +644,7 @@ namespace Assembly
         {
             try
             {
-                System.Diagnostics.Process.Start(AppDomain.CurrentDomain.BaseDirectory + "pomoc.pdf");
+                Program.Open(AppDomain.CurrentDomain.BaseDirectory + "pomoc.pdf");
             }
             catch (Exception) { }
         }
@@ -653,7 +653,7 @@ namespace Assembly
         {
             try
             {
-                System.Diagnostics.Process.Start("http://vendor.example/formularz");
+                Program.Open("http://vendor.example/formularz");
             }
             catch (Exception) { }
         }

@@ -403,25 +403,25 @@ namespace Assembly
     ////////////////////////////////////////////////////////////////////////////
     private void homelink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
     {
-      try { Process.Start("http://shop.example"); }
+      try { Program.Open("http://shop.example"); }
       catch (Exception) { }
     }
 
     private void formlink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
     {
-      try { Process.Start("http://shop.example/formularz"); }
+      try { Program.Open("http://shop.example/formularz"); }
       catch (Exception) { }
     }
 
     private void maillink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
     {
-      try { Process.Start("mailto:biuro@shop.example?subject=Zamówienie produktu"); }
+      try { Program.Open("mailto:biuro@shop.example?subject=Zamówienie produktu"); }
       catch (Exception) { }
     }
 
     private void alink_LinkClicked(object sender, LinkLabelLinkClickedEventArgs e)
     {
-      try { Process.Start(link); }
+      try { Program.Open(link); }
       catch (Exception) { }
     }
 
