@@ -47,20 +47,22 @@ namespace Assembly
             db.Open();
         }
 
-        public object QueryScalar(string query, OleDbTransaction t)
+        public object QueryScalar(string query, OleDbTransaction t, params object[] values)
         {
             OleDbCommand cmd = new OleDbCommand(query, db);
             cmd.Transaction = t;
+            foreach (object v in values) cmd.Parameters.AddWithValue("p", v);
             return cmd.ExecuteScalar();
         }
         public DataSet Query(string query)
         {
             return Query(query, null);
         }
-        public DataSet Query(string query, OleDbTransaction t)
+        public DataSet Query(string query, OleDbTransaction t, params object[] values)
         {
             OleDbCommand cmd = new OleDbCommand(query, db);
             cmd.Transaction = t;
+            foreach (object v in values) cmd.Parameters.AddWithValue("p", v);
             OleDbDataAdapter adapter = new OleDbDataAdapter(cmd);
             DataSet ret = new DataSet();
             adapter.Fill(ret);
@@ -76,10 +78,11 @@ namespace Assembly
             return Exec(query, null);
         }
 
-        public int Exec(string query, OleDbTransaction t)
+        public int Exec(string query, OleDbTransaction t, params object[] values)
         {
             OleDbCommand cmd = new OleDbCommand(query, db);
             cmd.Transaction = t;
+            foreach (object v in values) cmd.Parameters.AddWithValue("p", v);
             return cmd.ExecuteNonQuery();
         }
 

@@ -67,17 +67,10 @@ namespace Assembly
                 foreach (DataGridViewRow row in ceny.Rows)
                 {
                     int id = Convert.ToInt32(row.Cells["ID_Element"].Value);
-                    OleDbCommand del = DB.Handle.NewCommand("delete from Ceny where ID_Element=?");
-                    del.Transaction = t;
-                    del.Parameters.AddWithValue("id", id);
-                    del.ExecuteNonQuery();
+                    DB.Handle.Exec("delete from Ceny where ID_Element=?", t, id);
                     object price = row.Cells["Cena_n"].Value;
                     if (price == null || price is DBNull || price.ToString().Trim() == "") continue;
-                    OleDbCommand ins = DB.Handle.NewCommand("insert into Ceny (ID_Element, Cena_n) values (?, ?)");
-                    ins.Transaction = t;
-                    ins.Parameters.AddWithValue("id", id);
-                    ins.Parameters.AddWithValue("cena", Convert.ToDecimal(price));
-                    ins.ExecuteNonQuery();
+                    DB.Handle.Exec("insert into Ceny (ID_Element, Cena_n) values (?, ?)", t, id, Convert.ToDecimal(price));
                 }
                 t.Commit();
             }

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
 using System.Windows.Forms;
 
 namespace Assembly
@@ -159,18 +158,16 @@ namespace Assembly
         }
 
         /// <summary>
-        /// Binds the fields in column order; no tolerance (-1) and an empty VAT are stored as NULL.
+        /// The fields in column order, then any extra values; no tolerance (-1) and an empty VAT are
+        /// stored as NULL.
         /// </summary>
-        private OleDbCommand command(string sql)
+        private object[] fields(params object[] extra)
         {
-            OleDbCommand cmd = DB.Handle.NewCommand(sql);
-            cmd.Parameters.AddWithValue("Typ_elementu", typ.Text);
-            cmd.Parameters.AddWithValue("Obudowa", obudowa.Text);
-            cmd.Parameters.AddWithValue("Nazwa", nazwa.Text);
-            cmd.Parameters.AddWithValue("Tolerancja", tolerancja.Value == -1 ? (object)DBNull.Value : tolerancja.Value);
-            cmd.Parameters.AddWithValue("Opak", opak.Text);
-            cmd.Parameters.AddWithValue("VAT", vat.Text.Trim() == "" ? (object)DBNull.Value : Convert.ToDecimal(vat.Text));
-            return cmd;
+            object[] f = { typ.Text, obudowa.Text, nazwa.Text, tolerancja.Value == -1 ? (object)DBNull.Value : tolerancja.Value,
+                opak.Text, vat.Text.Trim() == "" ? (object)DBNull.Value : Convert.ToDecimal(vat.Text) };
+            Array.Resize(ref f, f.Length + extra.Length);
+            extra.CopyTo(f, f.Length - extra.Length);
+            return f;
         }
 
         private void dodaj_Click(object sender, EventArgs e)
@@ -178,7 +175,7 @@ namespace Assembly
             int id;
             try
             {
-                command("insert into Elements (Typ_elementu,Obudowa,Nazwa,Tolerancja,Opak,VAT) values (?,?,?,?,?,?)").ExecuteNonQuery();
+                DB.Handle.Exec("insert into Elements (Typ_elementu,Obudowa,Nazwa,Tolerancja,Opak,VAT) values (?,?,?,?,?,?)", null, fields());
                 id = Convert.ToInt32(DB.Handle.QueryScalar("select max(ID_Element) from Elements", null));
             }
             catch (Exception ex)
@@ -195,9 +192,7 @@ namespace Assembly
             if (id < 0) return;
             try
             {
-                OleDbCommand cmd = command("update Elements set Typ_elementu=?,Obudowa=?,Nazwa=?,Tolerancja=?,Opak=?,VAT=? where ID_Element=?");
-                cmd.Parameters.AddWithValue("ID_Element", id);
-                cmd.ExecuteNonQuery();
+                DB.Handle.Exec("update Elements set Typ_elementu=?,Obudowa=?,Nazwa=?,Tolerancja=?,Opak=?,VAT=? where ID_Element=?", null, fields(id));
             }
             catch (Exception ex)
             {
@@ -214,9 +209,7 @@ namespace Assembly
             if (Msg.ShowYesNo("Usunąć element '" + grid.SelectedRows[0].Cells["Nazwa"].Value + "' ?") == DialogResult.No) return;
             try
             {
-                OleDbCommand cmd = DB.Handle.NewCommand("delete from Elements where ID_Element=?");
-                cmd.Parameters.AddWithValue("ID_Element", id);
-                cmd.ExecuteNonQuery();
+                DB.Handle.Exec("delete from Elements where ID_Element=?", null, id);
             }
             catch (Exception ex)
             {

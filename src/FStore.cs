@@ -121,10 +121,7 @@ namespace Assembly
             foreach (DataRow dr in table.Rows)
             {
                 string kod = Convert.ToString(dr["ID_Element"]);
-                OleDbCommand cmd = DB.Handle.NewCommand("select Sum(Ilosc) from Magazyn where Skorygowany=? AND Kod=?");
-                cmd.Parameters.AddWithValue("skorygowany", false);
-                cmd.Parameters.AddWithValue("kod", kod);
-                object sum = cmd.ExecuteScalar();
+                object sum = DB.Handle.QueryScalar("select Sum(Ilosc) from Magazyn where Skorygowany=? AND Kod=?", null, false, kod);
                 dr["Stan"] = sum is DBNull ? 0 : Convert.ToDecimal(sum);
                 dr["Cena"] = DB.GetBuyPrice(null, kod);
             }
@@ -142,11 +139,8 @@ namespace Assembly
             DataSet ds = new DataSet();
             if (code != null)
             {
-                OleDbCommand cmd = DB.Handle.NewCommand("select Data_utw,Numer_dok,Rodzaj,Ilosc,Ilosc_pozostala,Cena_zakupu_n,Cena_zakupu_b," +
-                    "Cena_sprzedazy_n,Cena_sprzedazy_b from Magazyn where Skorygowany=? AND Kod=? order by Data_utw,Id");
-                cmd.Parameters.AddWithValue("skorygowany", false);
-                cmd.Parameters.AddWithValue("kod", code);
-                new OleDbDataAdapter(cmd).Fill(ds);
+                ds = DB.Handle.Query("select Data_utw,Numer_dok,Rodzaj,Ilosc,Ilosc_pozostala,Cena_zakupu_n,Cena_zakupu_b," +
+                    "Cena_sprzedazy_n,Cena_sprzedazy_b from Magazyn where Skorygowany=? AND Kod=? order by Data_utw,Id", null, false, code);
             }
             magazyn.DataSource = ds.Tables.Count > 0 ? ds.Tables[0] : null;
         }

@@ -73,25 +73,6 @@ namespace Assembly
             Load += delegate { Reload(); };
         }
 
-        private static DataTable query(string sql, params object[] values)
-        {
-            OleDbCommand cmd = DB.Handle.NewCommand(sql);
-            foreach (object v in values)
-                cmd.Parameters.AddWithValue("p", v);
-            DataSet ds = new DataSet();
-            new OleDbDataAdapter(cmd).Fill(ds);
-            return ds.Tables[0];
-        }
-
-        private static void exec(OleDbTransaction t, string sql, params object[] values)
-        {
-            OleDbCommand cmd = DB.Handle.NewCommand(sql);
-            cmd.Transaction = t;
-            foreach (object v in values)
-                cmd.Parameters.AddWithValue("p", v);
-            cmd.ExecuteNonQuery();
-        }
-
         private int selectedProduct()
         {
             return produkty.CurrentRow == null ? -1 : Convert.ToInt32(produkty.CurrentRow.Cells["ID_Produktu"].Value);
@@ -110,7 +91,7 @@ namespace Assembly
                 return;
             }
             int id = selectedProduct();
-            DataTable elements = query("select ID_Element, Typ_elementu, Obudowa, Nazwa from Elements order by Typ_elementu, Nazwa");
+            DataTable elements = DB.Handle.Query("select ID_Element, Typ_elementu, Obudowa, Nazwa from Elements order by Typ_elementu, Nazwa").Tables[0];
             elements.Columns.Add("Opis");
             foreach (DataRow dr in elements.Rows)
                 dr["Opis"] = dr["Typ_elementu"] + " " + dr["Obudowa"] + " " + dr["Nazwa"];
@@ -122,7 +103,7 @@ namespace Assembly
 
         private void fillProducts(int id)
         {
-            produkty.DataSource = query("select ID_Produktu, Nazwa from Produkty order by Nazwa");
+            produkty.DataSource = DB.Handle.Query("select ID_Produktu, Nazwa from Produkty order by Nazwa").Tables[0];
             produkty.Columns["ID_Produktu"].Visible = false;
             foreach (DataGridViewRow row in produkty.Rows)
                 if (Convert.ToInt32(row.Cells["ID_Produktu"].Value) == id)
@@ -137,8 +118,8 @@ namespace Assembly
         {
             int id = selectedProduct();
             nazwa.Text = produkty.CurrentRow == null ? "" : produkty.CurrentRow.Cells["Nazwa"].Value.ToString();
-            DataTable table = query("select Sklad.ID_Element, Elements.Typ_elementu, Elements.Obudowa, Elements.Nazwa, Sklad.Ilosc " +
-                "from Sklad inner join Elements on Sklad.ID_Element = Elements.ID_Element where Sklad.ID_Produktu=?", id);
+            DataTable table = DB.Handle.Query("select Sklad.ID_Element, Elements.Typ_elementu, Elements.Obudowa, Elements.Nazwa, Sklad.Ilosc " +
+                "from Sklad inner join Elements on Sklad.ID_Element = Elements.ID_Element where Sklad.ID_Produktu=?", null, id).Tables[0];
             decimal sum = 0;
             foreach (DataRow dr in table.Rows)
             {
@@ -164,7 +145,7 @@ namespace Assembly
         {
             try
             {
-                exec(null, "insert into Produkty (Nazwa) values (?)", nazwa.Text);
+                DB.Handle.Exec("insert into Produkty (Nazwa) values (?)", null, nazwa.Text);
                 fillProducts(Convert.ToInt32(DB.Handle.QueryScalar("select max(ID_Produktu) from Produkty", null)));
             }
             catch (Exception ex)
@@ -179,7 +160,7 @@ namespace Assembly
             if (id < 0) return;
             try
             {
-                exec(null, "update Produkty set Nazwa=? where ID_Produktu=?", nazwa.Text, id);
+                DB.Handle.Exec("update Produkty set Nazwa=? where ID_Produktu=?", null, nazwa.Text, id);
                 fillProducts(id);
             }
             catch (Exception ex)
@@ -196,8 +177,8 @@ namespace Assembly
             OleDbTransaction t = DB.Handle.BeginTransaction();
             try
             {
-                exec(t, "delete from Sklad where ID_Produktu=?", id);
-                exec(t, "delete from Produkty where ID_Produktu=?", id);
+                DB.Handle.Exec("delete from Sklad where ID_Produktu=?", t, id);
+                DB.Handle.Exec("delete from Produkty where ID_Produktu=?", t, id);
                 t.Commit();
             }
             catch (Exception ex)
@@ -214,7 +195,7 @@ namespace Assembly
             if (id < 0 || element.SelectedValue == null) return;
             try
             {
-                exec(null, "insert into Sklad (ID_Produktu, ID_Element, Ilosc) values (?, ?, ?)",
+                DB.Handle.Exec("insert into Sklad (ID_Produktu, ID_Element, Ilosc) values (?, ?, ?)", null,
                     id, Convert.ToInt32(element.SelectedValue), Convert.ToDecimal(ilosc.Text));
                 showProduct();
             }
@@ -231,7 +212,7 @@ namespace Assembly
             if (id < 0 || el < 0) return;
             try
             {
-                exec(null, "update Sklad set Ilosc=? where ID_Produktu=? and ID_Element=?", Convert.ToDecimal(ilosc.Text), id, el);
+                DB.Handle.Exec("update Sklad set Ilosc=? where ID_Produktu=? and ID_Element=?", null, Convert.ToDecimal(ilosc.Text), id, el);
                 showProduct();
             }
             catch (Exception ex)
@@ -247,7 +228,7 @@ namespace Assembly
             if (id < 0 || el < 0) return;
             try
             {
-                exec(null, "delete from Sklad where ID_Produktu=? and ID_Element=?", id, el);
+                DB.Handle.Exec("delete from Sklad where ID_Produktu=? and ID_Element=?", null, id, el);
                 showProduct();
             }
             catch (Exception ex)

@@ -95,21 +95,10 @@ namespace Assembly
         private void fillDocuments()
         {
             dokumenty.Items.Clear();
-            OleDbCommand cmd = DB.Handle.NewCommand("select Numer_dok, Rodzaj from Magazyn where Skorygowany=? " +
-                "and Rodzaj in (select Nazwa from Tdokumenty) group by Numer_dok, Rodzaj order by Min(Id)");
-            cmd.Parameters.AddWithValue("skorygowany", false);
-            DataSet ds = new DataSet();
-            new OleDbDataAdapter(cmd).Fill(ds);
+            DataSet ds = DB.Handle.Query("select Numer_dok, Rodzaj from Magazyn where Skorygowany=? " +
+                "and Rodzaj in (select Nazwa from Tdokumenty) group by Numer_dok, Rodzaj order by Min(Id)", null, false);
             foreach (DataRow dr in ds.Tables[0].Rows)
                 dokumenty.Items.Add(new Item { Key = dr["Rodzaj"].ToString(), Text = dr["Numer_dok"].ToString() });
-        }
-
-        private static object scalar(OleDbTransaction t, string sql, object value)
-        {
-            OleDbCommand cmd = DB.Handle.NewCommand(sql);
-            cmd.Transaction = t;
-            cmd.Parameters.AddWithValue("value", value);
-            return cmd.ExecuteScalar();
         }
 
         /// <summary>
@@ -132,7 +121,7 @@ namespace Assembly
             if (element.SelectedItem == null) return;
             try
             {
-                object price = scalar(null, "select Cena_n from Ceny where ID_Element=?", Convert.ToInt32(((Item)element.SelectedItem).Key));
+                object price = DB.Handle.QueryScalar("select Cena_n from Ceny where ID_Element=?", null, Convert.ToInt32(((Item)element.SelectedItem).Key));
                 cena.Text = price == null || price is DBNull ? "" : Convert.ToDecimal(price).ToString(DB.shortCurrencyFormat);
             }
             catch (Exception ex)
@@ -182,20 +171,15 @@ namespace Assembly
                     }
                 }
                 t = DB.Handle.BeginTransaction();
-                int index = Convert.ToInt32(scalar(t, "select Indeks from Tdokumenty where Nazwa=?", type)) + 1;
-                OleDbCommand cmd = DB.Handle.NewCommand("update Tdokumenty set Indeks=? where Nazwa=? or Nazwa=?");
-                cmd.Transaction = t;
-                cmd.Parameters.AddWithValue("indeks", index);
-                cmd.Parameters.AddWithValue("nazwa", type);
-                cmd.Parameters.AddWithValue("para", pair(type));
-                cmd.ExecuteNonQuery();
+                int index = Convert.ToInt32(DB.Handle.QueryScalar("select Indeks from Tdokumenty where Nazwa=?", t, type)) + 1;
+                DB.Handle.Exec("update Tdokumenty set Indeks=? where Nazwa=? or Nazwa=?", t, index, type, pair(type));
                 string number = type + " " + index;
                 DateTime now = DateTime.Now;
                 foreach (ListViewItem line in pozycje.Items)
                 {
                     string code = (string)line.Tag;
                     decimal price_n = decimal.Parse(line.SubItems[2].Text);
-                    object vat = scalar(t, "select VAT from Elements where ID_Element=?", Convert.ToInt32(code));
+                    object vat = DB.Handle.QueryScalar("select VAT from Elements where ID_Element=?", t, Convert.ToInt32(code));
                     decimal price_b = price_n * (1 + (vat == null || vat is DBNull ? 0 : Convert.ToDecimal(vat)) / 100);
                     DB.RemFromStore(t, code, decimal.Parse(line.SubItems[1].Text), price_n, price_b, type, number, now);
                 }
@@ -222,7 +206,7 @@ namespace Assembly
             OleDbTransaction t = null;
             try
             {
-                int newest = Convert.ToInt32(scalar(null, "select Indeks from Tdokumenty where Nazwa=?", doc.Key));
+                int newest = Convert.ToInt32(DB.Handle.QueryScalar("select Indeks from Tdokumenty where Nazwa=?", null, doc.Key));
                 if (doc.Text != doc.Key + " " + newest)
                 {
                     Msg.Show("Można usunąć tylko ostatni dokument serii, o numerze " + newest);

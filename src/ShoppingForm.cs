@@ -117,10 +117,7 @@ namespace Assembly
         private void fillDocuments()
         {
             dokumenty.Rows.Clear();
-            OleDbCommand cmd = DB.Handle.NewCommand("select MDokumenty.Numer_dok, Dostawcy.Nazwa from MDokumenty left join Dostawcy on MDokumenty.ID_Dostawcy = Dostawcy.ID_Dostawcy where MDokumenty.Numer_dok like ? order by MDokumenty.ID");
-            cmd.Parameters.AddWithValue("Numer_dok", "PZ %");
-            DataSet ds = new DataSet();
-            new OleDbDataAdapter(cmd).Fill(ds);
+            DataSet ds = DB.Handle.Query("select MDokumenty.Numer_dok, Dostawcy.Nazwa from MDokumenty left join Dostawcy on MDokumenty.ID_Dostawcy = Dostawcy.ID_Dostawcy where MDokumenty.Numer_dok like ? order by MDokumenty.ID", null, "PZ %");
             foreach (DataRow dr in ds.Tables[0].Rows)
                 dokumenty.Rows.Add(dr.ItemArray);
         }
@@ -154,11 +151,7 @@ namespace Assembly
             {
                 string number = "PZ " + DB.GetNextStoreDocNumber(t);
                 DB.AddToDocuments(t, number);
-                OleDbCommand cmd = DB.Handle.NewCommand("update MDokumenty set ID_Dostawcy=? where Numer_dok=?");
-                cmd.Transaction = t;
-                cmd.Parameters.AddWithValue("ID_Dostawcy", supplier.Id);
-                cmd.Parameters.AddWithValue("Numer_dok", number);
-                cmd.ExecuteNonQuery();
+                DB.Handle.Exec("update MDokumenty set ID_Dostawcy=? where Numer_dok=?", t, supplier.Id, number);
                 DateTime now = DateTime.Now;
                 foreach (DataGridViewRow r in pozycje.Rows)
                     DB.AddToStore(t, r.Cells[0].Value.ToString(), (decimal)r.Cells[2].Value, (decimal)r.Cells[3].Value,
@@ -185,11 +178,7 @@ namespace Assembly
             OleDbTransaction t = DB.Handle.BeginTransaction();
             try
             {
-                OleDbCommand cmd = DB.Handle.NewCommand("select distinct Kod from Magazyn where Numer_dok=?");
-                cmd.Transaction = t;
-                cmd.Parameters.AddWithValue("Numer_dok", number);
-                DataSet ds = new DataSet();
-                new OleDbDataAdapter(cmd).Fill(ds);
+                DataSet ds = DB.Handle.Query("select distinct Kod from Magazyn where Numer_dok=?", t, number);
                 foreach (DataRow dr in ds.Tables[0].Rows)
                     if (!DB.CanBeEdited(t, number, dr["Kod"].ToString()))
                         issued = true;

@@ -1,6 +1,5 @@
 using System;
 using System.Data;
-using System.Data.OleDb;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -100,20 +99,12 @@ namespace Assembly
             telefon.Text = r == null ? "" : Convert.ToString(r.Cells[3].Value);
         }
 
-        private void run(string sql, params object[] values)
-        {
-            OleDbCommand cmd = DB.Handle.NewCommand(sql);
-            for (int i = 0; i < values.Length; i++)
-                cmd.Parameters.AddWithValue("p" + i, values[i]);
-            cmd.ExecuteNonQuery();
-        }
-
         private void dodaj_Click(object sender, EventArgs e)
         {
             object id = null;
             try
             {
-                run("insert into Dostawcy (Nazwa, Adres, Telefon) values (?, ?, ?)", nazwa.Text, adres.Text, telefon.Text);
+                DB.Handle.Exec("insert into Dostawcy (Nazwa, Adres, Telefon) values (?, ?, ?)", null, nazwa.Text, adres.Text, telefon.Text);
                 id = DB.Handle.QueryScalar("select max(ID_Dostawcy) from Dostawcy", null);
             }
             catch (Exception ex)
@@ -129,7 +120,7 @@ namespace Assembly
             if (id == null) return;
             try
             {
-                run("update Dostawcy set Nazwa=?, Adres=?, Telefon=? where ID_Dostawcy=?", nazwa.Text, adres.Text, telefon.Text, id);
+                DB.Handle.Exec("update Dostawcy set Nazwa=?, Adres=?, Telefon=? where ID_Dostawcy=?", null, nazwa.Text, adres.Text, telefon.Text, id);
             }
             catch (Exception ex)
             {
@@ -145,7 +136,7 @@ namespace Assembly
             if (Msg.ShowYesNo("Usunąć dostawcę '" + grid.CurrentRow.Cells[1].Value + "' ?") == DialogResult.No) return;
             try
             {
-                run("delete from Dostawcy where ID_Dostawcy=?", id);
+                DB.Handle.Exec("delete from Dostawcy where ID_Dostawcy=?", null, id);
             }
             catch (Exception ex)
             {
