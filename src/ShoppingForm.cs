@@ -94,7 +94,7 @@ namespace Assembly
                 return;
             }
             fillCombo(dostawca, "select ID_Dostawcy, Nazwa from Dostawcy order by Nazwa");
-            fillCombo(element, "select ID_Element, Typ_elementu, Nazwa, Obudowa from Elements order by Typ_elementu, Nazwa");
+            fillCombo(element, "select ID_Element, Typ_elementu, Obudowa, Nazwa from Elements order by Typ_elementu, Nazwa");
             fillDocuments();
         }
 
