@@ -72,7 +72,7 @@ namespace Assembly
             Controls.Add(panel);
 
             SizesSettings.GetDataColSizes(grid, "ElementsForm");
-            FormClosed += delegate { SizesSettings.SaveDataColSizes(grid, "ElementsForm"); };
+            FormClosing += delegate { SizesSettings.SaveDataColSizes(grid, "ElementsForm"); };
             fill(-1);
         }
 

@@ -11,6 +11,15 @@ namespace Assembly.Properties
 
         public static Settings Default { get { return defaultInstance; } }
 
+        /// <summary>
+        /// Mono saves a setting never assigned in the run as empty, so before a save each one is
+        /// assigned its own value and its default survives.
+        /// </summary>
+        public Settings()
+        {
+            SettingsSaving += delegate { foreach (SettingsProperty p in Properties) this[p.Name] = this[p.Name]; };
+        }
+
         [UserScopedSetting, DefaultSettingValue("False")]
         public bool ShowMaximized
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -87,6 +88,24 @@ namespace Assembly.Tests
                 DB.StoreMode = Properties.Settings.Default.StoreMode = "ASC";
                 Properties.Settings.Default.Save();
             }
+        }
+
+        /// <summary>
+        /// A first start: no settings file yet, the database chosen (which saves the settings),
+        /// then the settings read again as the next start reads them.
+        /// </summary>
+        [Fact]
+        public void TheDefaultCostingModeSurvivesTheFirstSave()
+        {
+            Properties.Settings s = Properties.Settings.Default;
+            s.Reload();
+            Assert.NotNull(s.StoreMode);
+            object file = Field(Field(s.Providers["LocalFileSettingsProvider"], "impl"), "exeMapCurrent");
+            File.Delete(((ExeConfigurationFileMap)file).LocalUserConfigFilename);
+            s.Reload();
+            TestDb.Fresh();
+            s.Reload();
+            Assert.Equal("ASC", s.StoreMode);
         }
 
         [Fact]

@@ -87,14 +87,19 @@ namespace Assembly.Tests
         public void ColumnWidthsComeBackAfterReopening()
         {
             TestDb.Fresh();
-            ElementsForm f = new ElementsForm();
-            f.Show();
-            f.grid.Columns["Nazwa"].Width = 217;
-            f.Close();
-            f = new ElementsForm();
-            f.Show();
-            Assert.Equal(217, f.grid.Columns["Nazwa"].Width);
-            f.Close();
+            MainForm mf = MainFormTests.Show();
+            try
+            {
+                mf.Elements();
+                ((ElementsForm)mf.MdiChildren[0]).grid.Columns["Nazwa"].Width = 217;
+                mf.MdiChildren[0].Close();
+                mf.Elements();
+                Assert.Equal(217, ((ElementsForm)mf.MdiChildren[0]).grid.Columns["Nazwa"].Width);
+            }
+            finally
+            {
+                Dialogs.Answer(DialogResult.No, () => mf.Close());
+            }
         }
 
         [Fact]

@@ -41,21 +41,27 @@ namespace Assembly.Tests
         }
 
         /// <summary>
-        /// The test begins behind the licence: MainForm's Load, which runs the registration
+        /// The main window shown behind the licence: its Load, which runs the registration
         /// dialog, is unhooked before the window shows.
         /// </summary>
+        internal static MainForm Show()
+        {
+            MainForm mf = new MainForm();
+            Program.MF = mf;
+            mf.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), mf, "MainForm_Load");
+            mf.Show();
+            return mf;
+        }
+
         [Fact]
         public void EachWindowGetsATabThatActivatesAndClosesIt()
         {
             TestDb.Fresh();
             Properties.Settings.Default.UseTabs = true;
-            MainForm mf = new MainForm();
-            Program.MF = mf;
-            mf.Load -= (EventHandler)Delegate.CreateDelegate(typeof(EventHandler), mf, "MainForm_Load");
+            MainForm mf = Show();
             MyControlLibrary.TabCtlEx tabs = (MyControlLibrary.TabCtlEx)Field(mf, "tabControl1");
             try
             {
-                mf.Show();
                 mf.Suppliers();
                 mf.Products();
                 Application.DoEvents();
