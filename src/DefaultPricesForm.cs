@@ -47,7 +47,7 @@ namespace Assembly
                 DataTable table = DB.Handle.Query("select e.ID_Element, e.Typ_elementu, e.Obudowa, e.Nazwa, c.Cena_n from Elements e " +
                     "left join Ceny c on c.ID_Element = e.ID_Element order by e.Typ_elementu, e.Nazwa").Tables[0];
                 foreach (DataRow dr in table.Rows)
-                    ceny.Rows.Add(dr["ID_Element"], dr["Typ_elementu"] + " " + dr["Obudowa"] + " " + dr["Nazwa"], dr["Cena_n"]);
+                    ceny.Rows.Add(dr["ID_Element"], dr["Typ_elementu"] + " " + dr["Obudowa"] + " " + dr["Nazwa"], dr["Cena_n"].ToString());
             }
             catch (Exception e)
             {

@@ -24,7 +24,7 @@ namespace Assembly
         public FStore()
         {
             Text = "Magazyn el. (skł.)";
-            ClientSize = new Size(760, 480);
+            ClientSize = new Size(760, 390);
             Panel panel = new Panel();
             panel.Dock = DockStyle.Bottom;
             panel.Height = 40;
@@ -52,6 +52,7 @@ namespace Assembly
             column(elementy, "Nazwa", "Nazwa");
             column(elementy, "Stan", "Stan");
             column(elementy, "Cena", "Cena zakupu");
+            elementy.Columns["Cena"].DefaultCellStyle.Format = DB.currencyFormat;
             prepare(magazyn);
             column(magazyn, "Data_utw", "Data");
             column(magazyn, "Numer_dok", "Dokument");

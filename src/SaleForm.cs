@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Data.OleDb;
 using System.Drawing;
@@ -34,7 +35,7 @@ namespace Assembly
         public SaleForm()
         {
             Text = "Sprzedaż";
-            ClientSize = new Size(640, 400);
+            ClientSize = new Size(640, 390);
             typ.DropDownStyle = element.DropDownStyle = ComboBoxStyle.DropDownList;
             typ.SetBounds(10, 10, 250, 21);
             element.SetBounds(10, 40, 250, 21);
@@ -42,16 +43,16 @@ namespace Assembly
             cena.SetBounds(340, 40, 80, 20);
             dodaj.SetBounds(430, 38, 75, 25);
             dodaj.Text = "Dodaj";
-            pozycje.SetBounds(10, 70, 495, 250);
+            pozycje.SetBounds(10, 70, 375, 240);
             pozycje.View = View.Details;
             pozycje.FullRowSelect = true;
-            pozycje.Columns.Add("Element", 300);
+            pozycje.Columns.Add("Element", 180);
             pozycje.Columns.Add("Ilość", 80);
-            pozycje.Columns.Add("Cena netto", 100);
-            zapisz.SetBounds(430, 330, 75, 25);
+            pozycje.Columns.Add("Cena netto", 90);
+            zapisz.SetBounds(310, 320, 75, 25);
             zapisz.Text = "Zapisz";
-            dokumenty.SetBounds(515, 10, 115, 310);
-            usun.SetBounds(515, 330, 115, 25);
+            dokumenty.SetBounds(395, 70, 235, 240);
+            usun.SetBounds(395, 320, 115, 25);
             usun.Text = "Usuń";
             element.SelectedIndexChanged += new EventHandler(element_SelectedIndexChanged);
             dodaj.Click += new EventHandler(dodaj_Click);
@@ -145,7 +146,7 @@ namespace Assembly
         }
 
         /// <summary>
-        /// Books the lines under the type's next index unless a line is short of stock and the
+        /// Books the lines under the type's next index unless an element is short of stock and the
         /// store is set to send the user to a receipt first.
         /// </summary>
         private void zapisz_Click(object sender, EventArgs e)
@@ -159,10 +160,17 @@ namespace Assembly
             OleDbTransaction t = null;
             try
             {
+                // Stock is checked against all lines of an element together.
+                Dictionary<string, decimal> need = new Dictionary<string, decimal>();
+                foreach (ListViewItem line in pozycje.Items)
+                {
+                    string code = (string)line.Tag;
+                    need[code] = (need.ContainsKey(code) ? need[code] : 0) + decimal.Parse(line.SubItems[1].Text);
+                }
                 foreach (ListViewItem line in pozycje.Items)
                 {
                     decimal missing;
-                    if (!DB.IsItemAvailable(null, (string)line.Tag, decimal.Parse(line.SubItems[1].Text), out missing)
+                    if (!DB.IsItemAvailable(null, (string)line.Tag, need[(string)line.Tag], out missing)
                         && DB.StoreZeroBehave == "inform_goto_pz")
                     {
                         Msg.Show("Brakuje " + missing + " szt. elementu " + line.Text + " w magazynie");

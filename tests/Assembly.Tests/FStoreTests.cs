@@ -42,7 +42,7 @@ namespace Assembly.Tests
             try
             {
                 Assert.Equal(20m, Stock(f));
-                Assert.Equal(5m, Convert.ToDecimal(f.elementy.Rows[0].Cells["Cena"].Value));
+                Assert.Equal("5.0000", f.elementy.Rows[0].Cells["Cena"].FormattedValue);
 
                 f.ilosc.Text = "12";
                 f.wydanie.PerformClick();

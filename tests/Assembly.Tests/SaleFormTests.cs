@@ -51,6 +51,22 @@ namespace Assembly.Tests
             f.Show();
             f.element.SelectedIndex = 0;
             Assert.Equal(12.5m, decimal.Parse(f.cena.Text));
+
+            // A price emptied in its cell, as the user does it, takes the element's price away.
+            DefaultPricesForm c = new DefaultPricesForm();
+            c.Shown += delegate
+            {
+                c.ceny.CurrentCell = c.ceny.Rows[0].Cells["Cena_n"];
+                c.ceny.BeginEdit(true);
+                c.ceny.EditingControl.Text = "";
+                c.ceny.EndEdit();
+                c.ok.PerformClick();
+            };
+            Dialogs.Answer(DialogResult.OK, () => { if (c.ShowDialog() == DialogResult.OK) c.DoInsert(); });
+            Assert.Equal(0m, Num("select count(*) from Ceny"));
+            f.element.SelectedIndex = -1;
+            f.element.SelectedIndex = 0;
+            Assert.Equal("", f.cena.Text);
             f.Close();
         }
 
@@ -93,6 +109,12 @@ namespace Assembly.Tests
             List<string> texts = Sell(f, "Rachunek", 3, 10m);
             Assert.Contains("Brakuje 2", texts[0]);
             Assert.Contains(Program.MF.MdiChildren, c => c is ShoppingForm);
+
+            // Two lines of the element, each within the stock and together beyond it.
+            f.pozycje.Items.Clear();
+            f.ilosc.Text = "1";
+            f.dodaj.PerformClick();
+            Assert.Contains("Brakuje 1", Sell(f, "Rachunek", 1, 10m)[0]);
             Assert.Equal(0m, Num("select sum(Indeks) from Tdokumenty"));
             Assert.Equal(1m, Num("select sum(Ilosc) from Magazyn"));
             f.Close();
