@@ -26,7 +26,7 @@ namespace Assembly
         {
             Text = "Elementy (składniki)";
             Width = 700;
-            Height = 450;
+            Height = 420;
             grid.Dock = DockStyle.Fill;
             grid.ReadOnly = true;
             grid.AllowUserToAddRows = false;

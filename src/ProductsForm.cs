@@ -28,7 +28,7 @@ namespace Assembly
         public ProductsForm()
         {
             Text = "Produkty";
-            ClientSize = new Size(760, 420);
+            ClientSize = new Size(760, 390);
             foreach (DataGridView g in new DataGridView[] { produkty, sklad })
             {
                 g.ReadOnly = true;
@@ -39,25 +39,25 @@ namespace Assembly
                 g.Anchor = AnchorStyles.Top | AnchorStyles.Bottom | AnchorStyles.Left;
             }
             sklad.Anchor |= AnchorStyles.Right;
-            produkty.SetBounds(10, 10, 260, 300);
-            nazwa.SetBounds(10, 320, 260, 20);
-            dodaj.SetBounds(10, 350, 80, 25);
+            produkty.SetBounds(10, 10, 260, 270);
+            nazwa.SetBounds(10, 290, 260, 20);
+            dodaj.SetBounds(10, 320, 80, 25);
             dodaj.Text = "Dodaj";
-            zapisz.SetBounds(100, 350, 80, 25);
+            zapisz.SetBounds(100, 320, 80, 25);
             zapisz.Text = "Zapisz";
-            usun.SetBounds(190, 350, 80, 25);
+            usun.SetBounds(190, 320, 80, 25);
             usun.Text = "Usuń";
-            sklad.SetBounds(280, 10, 470, 300);
-            element.SetBounds(280, 320, 300, 20);
+            sklad.SetBounds(280, 10, 470, 270);
+            element.SetBounds(280, 290, 300, 20);
             element.DropDownStyle = ComboBoxStyle.DropDownList;
-            ilosc.SetBounds(590, 320, 160, 20);
-            dodajElement.SetBounds(280, 350, 120, 25);
+            ilosc.SetBounds(590, 290, 160, 20);
+            dodajElement.SetBounds(280, 320, 120, 25);
             dodajElement.Text = "Dodaj element";
-            zapiszElement.SetBounds(410, 350, 80, 25);
+            zapiszElement.SetBounds(410, 320, 80, 25);
             zapiszElement.Text = "Zapisz";
-            usunElement.SetBounds(500, 350, 120, 25);
+            usunElement.SetBounds(500, 320, 120, 25);
             usunElement.Text = "Usuń element";
-            koszt.SetBounds(280, 385, 470, 20);
+            koszt.SetBounds(280, 355, 470, 20);
             foreach (Control c in new Control[] { nazwa, dodaj, zapisz, usun, element, ilosc, dodajElement, zapiszElement, usunElement, koszt })
                 c.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
             produkty.SelectionChanged += delegate { showProduct(); };

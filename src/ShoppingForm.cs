@@ -36,7 +36,7 @@ namespace Assembly
         public ShoppingForm()
         {
             Text = "Zaopatrzenie";
-            ClientSize = new Size(760, 420);
+            ClientSize = new Size(760, 390);
             dostawca.DropDownStyle = element.DropDownStyle = ComboBoxStyle.DropDownList;
             addLabel("Dostawca", 10, 13);
             dostawca.SetBounds(80, 10, 250, 21);
@@ -50,13 +50,13 @@ namespace Assembly
             dodajPozycje.Text = "Dodaj pozycję";
             usunPozycje.SetBounds(340, 68, 110, 25);
             usunPozycje.Text = "Usuń pozycję";
-            setupGrid(pozycje, 10, 100, 440, 275, new string[] { "Kod", "Element", "Ilość", "Cena netto" });
+            setupGrid(pozycje, 10, 100, 440, 245, new string[] { "Kod", "Element", "Ilość", "Cena netto" });
             pozycje.Columns[0].Visible = false;
-            przyjmij.SetBounds(360, 385, 90, 25);
+            przyjmij.SetBounds(360, 355, 90, 25);
             przyjmij.Text = "Przyjmij";
             addLabel("Dokumenty PZ", 460, 13);
-            setupGrid(dokumenty, 460, 40, 290, 335, new string[] { "Numer", "Dostawca" });
-            usunDokument.SetBounds(640, 385, 110, 25);
+            setupGrid(dokumenty, 460, 40, 290, 305, new string[] { "Numer", "Dostawca" });
+            usunDokument.SetBounds(640, 355, 110, 25);
             usunDokument.Text = "Usuń dokument";
             Controls.AddRange(new Control[] { dostawca, element, ilosc, cena, dodajPozycje, usunPozycje, przyjmij, usunDokument });
             dodajPozycje.Click += new EventHandler(dodajPozycje_Click);
