@@ -61,7 +61,9 @@ namespace Assembly
                 if (a < b) return -1;
                 if (a == b) return 0;
             }
-            return -1;
+            // An empty or non-numeric value sorts before any number, and two of them tie.
+            return double.TryParse(DataGridViewRow1.Cells[colname].Value.ToString(), out a) ? 1 :
+                double.TryParse(DataGridViewRow2.Cells[colname].Value.ToString(), out b) ? -1 : 0;
 
         }
         public int StringComp(DataGridViewRow x, DataGridViewRow y, string colname)

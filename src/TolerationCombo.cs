@@ -45,8 +45,8 @@ namespace Assembly
             }
             set
             {
-                // Written as the items are, e.g. 5 becomes "5%".
-                this.Text = value.ToString("N0") + "%";
+                // Written as the items are, e.g. 5 becomes "5%" and 0.5 "0.5%"; -1 is the empty entry.
+                this.Text = value == -1 ? "" : value.ToString("G29") + "%";
             }
         }
     }

@@ -65,11 +65,13 @@ namespace Assembly.Tests
             DataGridViewRow a = row(new[] { "C", "0603", "9", "", "" });
             DataGridViewRow b = row(new[] { "R", "0402", "1", "", "" });
             DataGridViewRow c1 = row(new[] { "R", "0603", "R 2k2", "5", "A" });
+            DataGridViewRow e1 = row(new[] { "R", "0603", "R 10k", "", "A" });
+            DataGridViewRow e2 = row(new[] { "R", "0603", "R 10k", "", "B" });
             DataGridViewRow c2 = row(new[] { "R", "0603", "R 10k", "1", "A" });
             DataGridViewRow c3 = row(new[] { "R", "0603", "R 10k", "5", "A" });
             DataGridViewRow c4 = row(new[] { "R", "0603", "R 10k", "5", "B" });
             RowCalcComparer asc = new RowCalcComparer(SortOrder.Ascending);
-            DataGridViewRow[] ordered = { a, b, c1, c2, c3, c4 };
+            DataGridViewRow[] ordered = { a, b, c1, e1, e2, c2, c3, c4 };
             for (int i = 0; i + 1 < ordered.Length; i++)
             {
                 Assert.True(asc.Compare(ordered[i], ordered[i + 1]) < 0);
@@ -107,13 +109,18 @@ namespace Assembly.Tests
         {
             TestDb.Fresh();
             DB.Handle.Exec("insert into Tolerations (`Wartość`) values (50)");
+            DB.Handle.Exec("insert into Tolerations (`Wartość`) values (0.5)");
             TolerationCombo t = new TolerationCombo();
-            Assert.Equal(new object[] { "", "1%", "2%", "5%", "10%", "20%", "50%" }, t.Items.Cast<object>().ToArray());
+            Assert.Equal(new object[] { "", "0.5%", "1%", "2%", "5%", "10%", "20%", "50%" }, t.Items.Cast<object>().ToArray());
             t.Value = 10;
             Assert.Equal("10%", t.SelectedItem);
             Assert.Equal(10m, t.Value);
             t.SelectedIndex = 0;
             Assert.Equal(-1m, t.Value);
+            t.Value = 0.5m;
+            Assert.Equal(0.5m, t.Value);
+            t.Value = -1;
+            Assert.Equal(0, t.SelectedIndex);
         }
     }
 }
