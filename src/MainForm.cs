@@ -228,7 +228,7 @@ namespace Assembly
 
             // Closing the main window also closes every child with this reason; skipping the tab
             // cleanup then avoids touching tab pages that are being torn down along with the form.
-            if (e.CloseReason != CloseReason.FormOwnerClosing)
+            if (e.CloseReason != CloseReason.MdiFormClosing)
             {
                 // The top of the history stack is the closing child's own tab, pushed when it was
                 // selected, so it is dropped first and the entry beneath it becomes the tab to
@@ -509,10 +509,9 @@ namespace Assembly
             Properties.Settings.Default.Save();
             Properties.Settings.Default.Reload();
 
-            if (Msg.ShowYesNo("Wykonać kopię zapasową bazy danych ?") == DialogResult.No) return;
-
             // With null arguments the backup handler runs its own folder dialog and messages.
-            kopiaZapasowaBazyDanychToolStripMenuItem_Click(null, null);
+            if (Msg.ShowYesNo("Wykonać kopię zapasową bazy danych ?") == DialogResult.Yes)
+                kopiaZapasowaBazyDanychToolStripMenuItem_Click(null, null);
 
 
             try
