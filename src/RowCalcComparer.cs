@@ -28,57 +28,49 @@ namespace Assembly
         }
         public int Compare(object x, object y)
         {
-            DataGridViewRow DataGridViewRow1 = (DataGridViewRow)x;
-            DataGridViewRow DataGridViewRow2 = (DataGridViewRow)y;
-            int CompareResult = StringComp(DataGridViewRow1, DataGridViewRow2, "Typ_elementu");
-            if (CompareResult == 0)
+            DataGridViewRow row1 = (DataGridViewRow)x;
+            DataGridViewRow row2 = (DataGridViewRow)y;
+            int compareResult = StringComp(row1, row2, "Typ_elementu");
+            if (compareResult == 0)
             {
-                CompareResult = StringComp(DataGridViewRow1, DataGridViewRow2, "Obudowa");
+                compareResult = StringComp(row1, row2, "Obudowa");
             }
-            if (CompareResult == 0)
+            if (compareResult == 0)
             {
-                CompareResult = AdvComp(DataGridViewRow1, DataGridViewRow2, "Nazwa");
+                compareResult = AdvComp(row1, row2, "Nazwa");
             }
-            if (CompareResult == 0)
+            if (compareResult == 0)
             {
-                CompareResult = NumberComp(DataGridViewRow1, DataGridViewRow2, "Tolerancja");
+                compareResult = NumberComp(row1, row2, "Tolerancja");
             }
-            if (CompareResult == 0)
+            if (compareResult == 0)
             {
-                CompareResult = StringComp(DataGridViewRow1, DataGridViewRow2, "Opak");
+                compareResult = StringComp(row1, row2, "Opak");
             }
-            return (CompareResult * sortOrderModifier);
+            return (compareResult * sortOrderModifier);
         }
         public int NumberComp(DataGridViewRow x, DataGridViewRow y, string colname)
         {
-            DataGridViewRow DataGridViewRow1 = (DataGridViewRow)x;
-            DataGridViewRow DataGridViewRow2 = (DataGridViewRow)y;
             double a, b;
 
-            if (double.TryParse(DataGridViewRow1.Cells[colname].Value.ToString(), out a) && double.TryParse(DataGridViewRow2.Cells[colname].Value.ToString(), out b))
+            if (double.TryParse(x.Cells[colname].Value.ToString(), out a) && double.TryParse(y.Cells[colname].Value.ToString(), out b))
             {
                 if (a > b) return 1;
                 if (a < b) return -1;
                 if (a == b) return 0;
             }
             // An empty or non-numeric value sorts before any number, and two of them tie.
-            return double.TryParse(DataGridViewRow1.Cells[colname].Value.ToString(), out a) ? 1 :
-                double.TryParse(DataGridViewRow2.Cells[colname].Value.ToString(), out b) ? -1 : 0;
+            return double.TryParse(x.Cells[colname].Value.ToString(), out a) ? 1 :
+                double.TryParse(y.Cells[colname].Value.ToString(), out b) ? -1 : 0;
 
         }
         public int StringComp(DataGridViewRow x, DataGridViewRow y, string colname)
         {
-            DataGridViewRow DataGridViewRow1 = (DataGridViewRow)x;
-            DataGridViewRow DataGridViewRow2 = (DataGridViewRow)y;
-
-            return string.Compare(DataGridViewRow1.Cells[colname].Value.ToString(), DataGridViewRow2.Cells[colname].Value.ToString());
+            return string.Compare(x.Cells[colname].Value.ToString(), y.Cells[colname].Value.ToString());
         }
         public int DateComp(DataGridViewRow x, DataGridViewRow y, string colname)
         {
-            DataGridViewRow DataGridViewRow1 = (DataGridViewRow)x;
-            DataGridViewRow DataGridViewRow2 = (DataGridViewRow)y;
-
-            return DateTime.Compare(Convert.ToDateTime(DataGridViewRow1.Cells[colname].Value), Convert.ToDateTime(DataGridViewRow2.Cells[colname].Value.ToString()));
+            return DateTime.Compare(Convert.ToDateTime(x.Cells[colname].Value), Convert.ToDateTime(y.Cells[colname].Value.ToString()));
         }
         /// <summary>
         /// Splits both names into digit and text tokens and compares the shared tokens from last to
@@ -87,33 +79,31 @@ namespace Assembly
         /// </summary>
         public int AdvComp(DataGridViewRow x, DataGridViewRow y, string colname)
         {
-            DataGridViewRow DataGridViewRow1 = (DataGridViewRow)x;
-            DataGridViewRow DataGridViewRow2 = (DataGridViewRow)y;
-            double DAval, DBval;
-            object[] DA = readToEnd(DataGridViewRow1.Cells[colname].Value.ToString());
-            object[] DB = readToEnd(DataGridViewRow2.Cells[colname].Value.ToString());
-            int minln = Math.Min(DA.Length, DB.Length);
+            double aValue, bValue;
+            object[] tokensA = readToEnd(x.Cells[colname].Value.ToString());
+            object[] tokensB = readToEnd(y.Cells[colname].Value.ToString());
+            int minln = Math.Min(tokensA.Length, tokensB.Length);
 
-            int timeresult = 0;
+            int result = 0;
             for (int i = minln - 1; i >= 0; i--)
             {
-                if (timeresult == 0)
+                if (result == 0)
                 {
-                    if (double.TryParse(DA[i].ToString(), out DAval) && double.TryParse(DB[i].ToString(), out DBval))
+                    if (double.TryParse(tokensA[i].ToString(), out aValue) && double.TryParse(tokensB[i].ToString(), out bValue))
                     {
-                        if (DAval > DBval) timeresult = 1;
-                        if (DAval < DBval) timeresult = -1;
-                        if (DAval == DBval) timeresult = 0;
+                        if (aValue > bValue) result = 1;
+                        if (aValue < bValue) result = -1;
+                        if (aValue == bValue) result = 0;
                     }
                     else
                     {
-                        timeresult = string.Compare(DA[i].ToString(), DB[i].ToString());
+                        result = string.Compare(tokensA[i].ToString(), tokensB[i].ToString());
                     }
                 }
-                else return timeresult;
+                else return result;
 
             }
-            return timeresult;
+            return result;
         }
 
         /// <summary>
@@ -125,11 +115,11 @@ namespace Assembly
             int start = idx;
             string val = "";
             int itemp = idx;
-            int comac = 0;
+            int commas = 0;
             while (itemp < s.Length && (Char.IsDigit(s[itemp]) || (s[itemp] == ',' && itemp != start)))
             {
-                if (s[itemp] == ',') comac++;
-                if (comac > 1)
+                if (s[itemp] == ',') commas++;
+                if (commas > 1)
                 {
                     break;
                 }
