@@ -1,7 +1,6 @@
 using System;
 using System.Data;
 using System.Data.OleDb;
-using System.Data.Sql;
 using System.Globalization;
 using System.Windows.Forms;
 
@@ -206,7 +205,6 @@ namespace Assembly
         public static void AddToStore(OleDbTransaction t, string code, decimal quantity, decimal price_n, string typ,
             string doc_number, DateTime datetime)
         {
-            decimal netto_price = price_n;
             decimal brutto_price = 0;
             DataTable vat_table = thisdb.Query("select VAT from Elements where ID_Element=" + MakeDbNumber(code), t).Tables[0];
             foreach (DataRow dr in vat_table.Rows)
@@ -220,7 +218,7 @@ namespace Assembly
                 {
                     vat = 0;
                 }
-                brutto_price = netto_price + vat * netto_price;
+                brutto_price = price_n + vat * price_n;
             }
 
             string addquery = "insert into Magazyn (Kod,Data_utw,Data_mod,Ilosc,Cena_zakupu_n,Cena_zakupu_b,Rodzaj,Numer_dok,Ilosc_pozostala) values(";
@@ -229,7 +227,7 @@ namespace Assembly
             addquery += @"'" + ToUDateTimeString(datetime) + "',";
             addquery += @"'" + ToUDateTimeString(datetime) + "',";
             addquery += @"'" + quantity + "',";
-            addquery += @"'" + netto_price.ToString("f4") + "',";
+            addquery += @"'" + price_n.ToString("f4") + "',";
             addquery += @"'" + brutto_price.ToString("f4") + "',";
             addquery += @"'" + MakeDbText(typ) + "',";
             addquery += @"'" + MakeDbText(doc_number) + "',";
@@ -248,7 +246,6 @@ namespace Assembly
         public static void AddToStoreLeft(OleDbTransaction t, string code, decimal quantity, decimal price_n, string typ,
             string doc_number, DateTime datetime)
         {
-            decimal netto_price = price_n;
             decimal brutto_price = 0;
             DataTable vat_table = thisdb.Query("select VAT from Elements where ID_Element=" + MakeDbNumber(code), t).Tables[0];
             foreach (DataRow dr in vat_table.Rows)
@@ -262,7 +259,7 @@ namespace Assembly
                 {
                     vat = 0;
                 }
-                brutto_price = netto_price + vat * netto_price;
+                brutto_price = price_n + vat * price_n;
             }
 
             string addquery = "insert into Magazyn (Kod,Data_utw,Data_mod,Ilosc,Cena_zakupu_n,Cena_zakupu_b,Rodzaj,Numer_dok,Ilosc_pozostala) values(";
@@ -271,7 +268,7 @@ namespace Assembly
             addquery += @"'" + ToUDateTimeString(datetime) + "',";
             addquery += @"'" + ToUDateTimeString(datetime) + "',";
             addquery += @"'" + 0 + "',";
-            addquery += @"'" + netto_price.ToString("f4") + "',";
+            addquery += @"'" + price_n.ToString("f4") + "',";
             addquery += @"'" + brutto_price.ToString("f4") + "',";
             addquery += @"'" + MakeDbText(typ) + "',";
             addquery += @"'" + MakeDbText(doc_number) + "',";
@@ -292,14 +289,14 @@ namespace Assembly
             decimal price_b, string typ,
             string doc_number, DateTime datetime)
         {
-            decimal buy_netto_price = 0;
+            decimal netto_selling_price = 0;
 
             decimal brutto_selling_price = 0;
             decimal vat = 0m;
             DataTable vat_table = thisdb.Query("select VAT from Elements where ID_Element=" + MakeDbNumber(code), t).Tables[0];
             foreach (DataRow dr in vat_table.Rows)
             {
-                    buy_netto_price = price_n;
+                    netto_selling_price = price_n;
 
                 try
                 {
@@ -311,11 +308,11 @@ namespace Assembly
                 }
                 try
                 {
-                    brutto_selling_price = buy_netto_price * (1 + vat);
+                    brutto_selling_price = netto_selling_price * (1 + vat);
                 }
                 catch (Exception)
                 {
-                    brutto_selling_price = buy_netto_price;
+                    brutto_selling_price = netto_selling_price;
                 }
             }
 
@@ -336,9 +333,9 @@ namespace Assembly
             // which rounds to 12.30 and converts back to 10.0000 net, so the stored net and gross
             // purchase prices stay consistent.
             decimal avg_price = GetBuyPrice(t, code);
-            decimal avg_netto_selling_price = avg_price * (1 + vat);
-            avg_netto_selling_price=Math.Round(avg_netto_selling_price, 2);
-            avg_price = avg_netto_selling_price / (1 + vat);
+            decimal avg_brutto_price = avg_price * (1 + vat);
+            avg_brutto_price=Math.Round(avg_brutto_price, 2);
+            avg_price = avg_brutto_price / (1 + vat);
             DataTable mag_table = thisdb.Query(addquery,t).Tables[0];
             // The data table is read once before any updates, so the rows updated inside the loop
             // are not read again.
@@ -366,7 +363,7 @@ namespace Assembly
                     else if (StoreMode == "AVGASC" || StoreMode == "AVGDESC")
                     {
                         addhis += @"'" + avg_price.ToString("f4") + "',";
-                        addhis += @"'" + avg_netto_selling_price.ToString("f4") + "',";
+                        addhis += @"'" + avg_brutto_price.ToString("f4") + "',";
                     }
                     addhis += @"'" + price_n + "',";
                     addhis += @"'" + brutto_selling_price + "',";
@@ -393,7 +390,7 @@ namespace Assembly
                 addhis += @"'" + ToUDateTimeString(datetime) + "',";
                 addhis += @"'" + quantity * -1 + "',";
                 addhis += @"'" + avg_price.ToString("f4") + "',";
-                addhis += @"'" + avg_netto_selling_price.ToString("f4") + "',";
+                addhis += @"'" + avg_brutto_price.ToString("f4") + "',";
                 addhis += @"'" + price_n.ToString("f4") + "',";
                 addhis += @"'" + brutto_selling_price.ToString("f4") + "',";
                 addhis += @"'" + MakeDbText(typ) + "',";
@@ -602,7 +599,7 @@ namespace Assembly
             string query = "select Cena_zakupu_n,Ilosc_pozostala,Ilosc from Magazyn where  (Kod='" + MakeDbText(code) + "'" +
                 " AND Skorygowany=" + false+")"+order;
             DataTable table = thisdb.Query(query,t).Tables[0];
-            decimal remaining = -1m;
+            decimal quantity = -1m;
             decimal high = -1m;
             decimal highprice = -1m;
             decimal sp = 0m;
@@ -611,17 +608,17 @@ namespace Assembly
             decimal sm = 0m;
             foreach (DataRow dr in table.Rows)
             {
-                remaining = Convert.ToDecimal(dr["Ilosc"]);
-                if (remaining > 0)
+                quantity = Convert.ToDecimal(dr["Ilosc"]);
+                if (quantity > 0)
                 {
                     if (highprice < 0)
                         highprice = Convert.ToDecimal(dr["Cena_zakupu_n"]);
-                    sn += Convert.ToDecimal(dr["Cena_zakupu_n"])*remaining;
-                    sm += remaining;
+                    sn += Convert.ToDecimal(dr["Cena_zakupu_n"])*quantity;
+                    sm += quantity;
                     if (high < 0)
                         high = Convert.ToDecimal(dr["Cena_zakupu_n"]);
-                    sp += Convert.ToDecimal(dr["Cena_zakupu_n"]) * remaining;
-                    sc += remaining;
+                    sp += Convert.ToDecimal(dr["Cena_zakupu_n"]) * quantity;
+                    sc += quantity;
                 }
             }
 
