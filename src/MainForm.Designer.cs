@@ -38,7 +38,7 @@ namespace Assembly
             this.widokZakładkowyToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.kaskadowToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
             this.sasiadujacoWPionieToolStripMenuItem = new System.Windows.Forms.ToolStripMenuItem();
-            this.soToolStripMenuItem = new ToolStripMenuItem();
+            this.sasiadujacoWPoziomieToolStripMenuItem = new ToolStripMenuItem();
             this.pomocToolStripMenuItem = new ToolStripMenuItem();
             this.pomocToolStripMenuItem1 = new ToolStripMenuItem();
             this.informacjeOProgramieOnlineToolStripMenuItem = new ToolStripMenuItem();
@@ -149,7 +149,7 @@ namespace Assembly
             this.widokZakładkowyToolStripMenuItem,
             this.kaskadowToolStripMenuItem,
             this.sasiadujacoWPionieToolStripMenuItem,
-            this.soToolStripMenuItem});
+            this.sasiadujacoWPoziomieToolStripMenuItem});
             // 
             // widokZakładkowyToolStripMenuItem
             // 
@@ -174,12 +174,12 @@ namespace Assembly
             this.sasiadujacoWPionieToolStripMenuItem.Text = "Sąsiadująco w pionie";
             this.sasiadujacoWPionieToolStripMenuItem.Click += new System.EventHandler(sasiadujacoWPionieToolStripMenuItem_Click);
             // 
-            // soToolStripMenuItem
+            // sasiadujacoWPoziomieToolStripMenuItem
             // 
-            this.soToolStripMenuItem.Name = "soToolStripMenuItem";
-            this.soToolStripMenuItem.Size = new System.Drawing.Size(197, 22);
-            this.soToolStripMenuItem.Text = "Sąsiadująco w poziomie";
-            this.soToolStripMenuItem.Click += new System.EventHandler(soToolStripMenuItem_Click);
+            this.sasiadujacoWPoziomieToolStripMenuItem.Name = "sasiadujacoWPoziomieToolStripMenuItem";
+            this.sasiadujacoWPoziomieToolStripMenuItem.Size = new System.Drawing.Size(197, 22);
+            this.sasiadujacoWPoziomieToolStripMenuItem.Text = "Sąsiadująco w poziomie";
+            this.sasiadujacoWPoziomieToolStripMenuItem.Click += new System.EventHandler(sasiadujacoWPoziomieToolStripMenuItem_Click);
             // 
             // pomocToolStripMenuItem
             // 
@@ -414,7 +414,7 @@ namespace Assembly
         ToolStripMenuItem kaskadowToolStripMenuItem;
         StatusStrip statusStrip1;
         ToolStripMenuItem sasiadujacoWPionieToolStripMenuItem;
-        ToolStripMenuItem soToolStripMenuItem;
+        ToolStripMenuItem sasiadujacoWPoziomieToolStripMenuItem;
         ToolStripMenuItem domyślneCenyToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem ustawieniaToolStripMenuItem;
         private System.Windows.Forms.ToolStripMenuItem zarzadzanieBazamiToolStripMenuItem;

@@ -543,7 +543,7 @@ namespace Assembly
             this.LayoutMdi(System.Windows.Forms.MdiLayout.TileVertical);
         }
 
-        private void soToolStripMenuItem_Click(object sender, EventArgs e)
+        private void sasiadujacoWPoziomieToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.LayoutMdi(System.Windows.Forms.MdiLayout.TileHorizontal);
         }
