@@ -8,7 +8,6 @@ namespace Assembly
     class TolerationCombo : ComboBox
     {
         public TolerationCombo()
-            : base()
         {
             // The leading empty entry means no tolerance.
             this.DropDownStyle = ComboBoxStyle.DropDownList;
@@ -40,8 +39,7 @@ namespace Assembly
                 string s = this.Text.Replace("%", "");
                 // -1 stands for the empty entry.
                 if (s == "") return -1;
-                decimal d = Convert.ToDecimal(DB.MakeDbNumber(s));
-                return d;
+                return Convert.ToDecimal(DB.MakeDbNumber(s));
             }
             set
             {
