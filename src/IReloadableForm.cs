@@ -1,8 +1,4 @@
 using System;
-using System.Windows.Forms;
-using Microsoft.Reporting.WinForms;
-
-using System.Data.SqlClient;
 namespace Assembly
 {
     /// <summary>
